@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MissionManager : MonoBehaviour {
+
+	public int currentMission;
+
+	// Use this for initialization
+	void Start () {
+		currentMission = PlayerPrefs.GetInt ("currentObjective");
+	}
+}

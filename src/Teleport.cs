@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Teleport : MonoBehaviour {
+
+	public Transform target;
+	public Transform x;
+}
