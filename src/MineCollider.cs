@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MineCollider : MonoBehaviour {
+
+	public void Explode ()
+	{
+		gameObject.SetActive (false);
+	}
+}
