@@ -38,6 +38,7 @@ public class Results : MonoBehaviour {
 
 		//Calc income
 		income = objectiveDone * 1000 + nInjured * 50 + (nObjects + nKilled) * 100;
+		StartCoroutine (RiseIncome ());
 
 	}
 
@@ -49,6 +50,7 @@ public class Results : MonoBehaviour {
 
 		incomeTxt.text = "$" + income;
 		guiman.money += income;
+		PlayerPrefs.SetInt ("money", guiman.money);
 		moneyTxt.text = "$" + guiman.money;
 		skipBtn.gameObject.SetActive (false);
 		continueBtn.gameObject.SetActive (true);
@@ -56,10 +58,12 @@ public class Results : MonoBehaviour {
 
 	public void Skip ()
 	{
+		StopAllCoroutines ();
 		skipBtn.gameObject.SetActive (false);
 		continueBtn.gameObject.SetActive (true);
 		incomeTxt.text = "$" + income;
 		guiman.money += income;
+		PlayerPrefs.SetInt ("money", guiman.money);
 		moneyTxt.text =  "$" + guiman.money;
 	}
 }

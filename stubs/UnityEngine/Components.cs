@@ -2,6 +2,7 @@
 // physics step (contacts come from the host), rendering, sound, logging, the browser and PlayerPrefs.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace UnityEngine {
 
@@ -53,7 +54,7 @@ public class Animator : Behaviour {
 
 	public override string ToString () {
 		string s = "state " + Layer (0).name;
-		foreach (KeyValuePair<int, object> v in values) s += " " + names[v.Key] + "=" + v.Value;
+		foreach (KeyValuePair<int, object> v in values) s += string.Format (CultureInfo.InvariantCulture, " {0}={1}", names[v.Key], v.Value);
 		return s;
 	}
 }
