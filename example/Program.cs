@@ -95,14 +95,12 @@ public static class Program {
 			Console.WriteLine ("no collider on " + a.name + " or " + b.name);
 			return;
 		}
+		bool trigger = kind == "touch" || kind == "leave";
+		string[] messages = kind == "touch" ? new[] { "OnTriggerEnter2D" } : kind == "leave" ? new[] { "OnTriggerExit2D" }
+			: kind == "bump" ? new[] { "OnCollisionEnter2D", "OnCollisionStay2D" } : new[] { "OnCollisionExit2D" };
 		foreach (GameObject[] pair in new[] { new[] { a, b }, new[] { b, a } }) {
-			object trigger = pair[1].GetComponent<Collider2D> ();
-			object collision = new Collision2D (pair[1]);
-			string[] messages = kind == "touch" ? new[] { "OnTriggerEnter2D" } : kind == "leave" ? new[] { "OnTriggerExit2D" }
-				: kind == "bump" ? new[] { "OnCollisionEnter2D", "OnCollisionStay2D" } : new[] { "OnCollisionExit2D" };
-			foreach (string m in messages) {
-				pair[0].SendMessage (m, kind == "touch" || kind == "leave" ? trigger : collision, SendMessageOptions.DontRequireReceiver);
-			}
+			object other = trigger ? pair[1].GetComponent<Collider2D> () : new Collision2D (pair[1]);
+			foreach (string m in messages) pair[0].SendMessage (m, other, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

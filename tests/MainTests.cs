@@ -120,23 +120,20 @@ public class MainTests : Play {
 
 	[Fact]
 	public void TheStartPlaysTypedCommands () {
-		StringWriter output = new StringWriter ();
 		TextReader input = Console.In;
-		TextWriter console = Console.Out;
 		Console.SetIn (new StringReader ("frames 1\nclick GUI Nope\nclick GUI Play\nframes 2\nshow BulletText\ndance\nclick Nobody Jump\npress Banana\n"));
-		Console.SetOut (output);
+		string output;
 		try {
-			Program.Main ();
+			output = Capture (Program.Main);
 		} finally {
 			Console.SetIn (input);
-			Console.SetOut (console);
 		}
-		Assert.StartsWith ("scene Menu", output.ToString ());
-		Assert.Contains ("scene Main", output.ToString ());
-		Assert.Contains ("BulletText active", output.ToString ());
-		Assert.Contains ("unknown command: dance", output.ToString ());
-		Assert.Contains ("no active object: Nobody", output.ToString ());
-		Assert.Contains ("unknown key: Banana", output.ToString ());
-		Assert.Contains ("SendMessage Nope has no receiver!", output.ToString ());
+		Assert.StartsWith ("scene Menu", output);
+		Assert.Contains ("scene Main", output);
+		Assert.Contains ("BulletText active", output);
+		Assert.Contains ("unknown command: dance", output);
+		Assert.Contains ("no active object: Nobody", output);
+		Assert.Contains ("unknown key: Banana", output);
+		Assert.Contains ("SendMessage Nope has no receiver!", output);
 	}
 }

@@ -21,11 +21,15 @@ public abstract class Play {
 
 	// Runs typed commands and returns what they print.
 	protected static string Run (params string[] lines) {
+		return Capture (() => Program.Run (new StringReader (string.Join ("\n", lines))));
+	}
+
+	protected static string Capture (Action play) {
 		StringWriter output = new StringWriter ();
 		TextWriter console = Console.Out;
 		Console.SetOut (output);
 		try {
-			Program.Run (new StringReader (string.Join ("\n", lines)));
+			play ();
 		} finally {
 			Console.SetOut (console);
 		}
