@@ -21,7 +21,7 @@ public static class Program {
 			if (w.Length == 0) continue;
 			try {
 				Do (w);
-			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
+			} catch (Exception e) when (e is FormatException || e is OverflowException || e is IndexOutOfRangeException) {
 				Console.WriteLine ("usage: frames N | press KEY | release KEY | click OBJECT METHOD [NUMBER] | touch|leave|bump|unbump OBJECT OTHER | move OBJECT X Y | show OBJECT | prefs");
 			}
 		}
@@ -79,7 +79,7 @@ public static class Program {
 	}
 
 	static float Number (string s) {
-		return float.Parse (s, CultureInfo.InvariantCulture);
+		return float.Parse (s, NumberStyles.Float, CultureInfo.InvariantCulture);
 	}
 
 	static GameObject Find (string name) {
@@ -93,6 +93,10 @@ public static class Program {
 		if (b == null) return;
 		if (a.GetComponent<Collider2D> () == null || b.GetComponent<Collider2D> () == null) {
 			Console.WriteLine ("no collider on " + a.name + " or " + b.name);
+			return;
+		}
+		if (!a.GetComponent<Collider2D> ().enabled || !b.GetComponent<Collider2D> ().enabled) {
+			Console.WriteLine ("collider switched off on " + a.name + " or " + b.name);
 			return;
 		}
 		bool trigger = kind == "touch" || kind == "leave";

@@ -186,13 +186,17 @@ public static class Scenes {
 		if (name == "FloatPlatform") Add<Rigidbody2D> (broken);
 	}
 
-	static Transform[] Thrown (string name, bool bolt) {
+	// Bolts, given the character that fires them, fly themselves across the NPCs' spacing in well
+	// under a second; the others are thrown with a force.
+	static Transform[] Thrown (string name, Transform shooter) {
 		Transform[] t = new Transform[3];
 		for (int i = 0; i < 3; i++) {
 			GameObject o = Obj (name + i, active: false);
-			if (bolt) {
+			if (shooter != null) {
 				Trigger<BoxCollider2D> (o);
-				Add<Shoot> (o);
+				Shoot shoot = Add<Shoot> (o);
+				shoot.speed = 15;
+				shoot.mainChar = shooter;
 			} else {
 				Add<Rigidbody2D> (o);
 			}
@@ -338,9 +342,9 @@ public static class Scenes {
 		Obj ("MagnetField", m.magnetPoint, active: false);
 		m.satObj = Obj ("Satellite", arm, active: false).transform;
 		m.earth = Obj ("Earth", arm, active: false).transform;
-		m.shoot = Thrown ("Bolt", true);
-		m.glue = Thrown ("Gel", false);
-		m.boxgun = Thrown ("SentryBox", false);
+		m.shoot = Thrown ("Bolt", mc.transform);
+		m.glue = Thrown ("Gel", null);
+		m.boxgun = Thrown ("SentryBox", null);
 
 		m.speed = 0.1f;
 		m.jumpForce = 300;

@@ -121,7 +121,7 @@ public class MainTests : Play {
 	[Fact]
 	public void TheStartPlaysTypedCommands () {
 		TextReader input = Console.In;
-		Console.SetIn (new StringReader ("frames 1\nclick GUI Nope\nclick GUI Play\nframes 2\nshow BulletText\ndance\nclick Nobody Jump\npress Banana\n"));
+		Console.SetIn (new StringReader ("frames 1\nframes 99999999999\nclick GUI SetHash 0,125\nclick GUI Nope\nclick GUI Play\nframes 2\nshow BulletText\ndance\nclick Nobody Jump\npress Banana\n"));
 		string output;
 		try {
 			output = Capture (Program.Main);
@@ -135,5 +135,6 @@ public class MainTests : Play {
 		Assert.Contains ("no active object: Nobody", output);
 		Assert.Contains ("unknown key: Banana", output);
 		Assert.Contains ("SendMessage Nope has no receiver!", output);
+		Assert.Equal (2, output.Split ("usage:").Length - 1);
 	}
 }

@@ -100,6 +100,9 @@ public class WeaponTests : Play {
 		Assert.Same (Obj ("MainChar").transform, Char.myCam.target);
 		Assert.False (Char.guiding);
 		Assert.True (BodyShown);
+		Run ("press LeftArrow", "frames 1", "release LeftArrow", "click MainChar ShootDown", "frames 1", "click MainChar ShootDown", "frames 30");
+		Assert.True (missile.position.x < -4);
+		Assert.Equal (missile.position.x - 2, Obj ("CameraRig").transform.position.x, 3);
 	}
 
 	[Theory]
@@ -117,14 +120,19 @@ public class WeaponTests : Play {
 
 	[Fact]
 	public void PlasmaChargesAndItsBoltHitsHarderTheLongerItIsHeld () {
-		PlayMain (Weapon (0.25f), "click MainChar ShootDown", "frames 150", "click MainChar ShootUp");
+		PlayMain (Weapon (0.25f), "click MainChar ShootDown", "frames 150", "click MainChar ShootUp", "frames 10");
 		Assert.True (Active ("Orb0"));
 		Assert.Equal (2, Get<Shoot> ("Bolt1").damage);
 		Assert.Equal ("9", TextOf ("BulletText"));
+		Assert.True (Obj ("Bolt1").transform.position.x > Obj ("PlasmaMuzzle").transform.position.x + 2);
 		Run ("touch Bolt1 Walker");
 		Assert.True (Dead ("Walker"));
 		Assert.False (Active ("Bolt1"));
-		Run ("click MainChar ShootDown", "click MainChar ShootUp", "touch Bolt2 Scientist");
+		Run ("press LeftArrow", "frames 1", "release LeftArrow", "click MainChar ShootDown", "click MainChar ShootUp", "frames 10");
+		Assert.True (Obj ("Bolt2").transform.position.x < Obj ("PlasmaMuzzle").transform.position.x - 2);
+		Run ("touch Bolt2 Walker");
+		Assert.Equal (1, Stats.killed);
+		Run ("touch Bolt2 Scientist");
 		Assert.Equal (1, Get<NPC> ("Scientist").life);
 		Assert.Equal (2, Stats.injured);
 	}

@@ -141,15 +141,18 @@ public class Transform : Component {
 		set { SetParent (value); }
 	}
 
-	// Keeps the world position and rotation, as Unity does.
+	// Keeps the world position, rotation and scale, as Unity does.
 	public void SetParent (Transform value) {
 		Vector3 pos = position;
 		Quaternion rot = rotation;
+		Vector3 scale = lossyScale;
 		if (p != null) p.children.Remove (this);
 		p = value;
 		if (p != null) p.children.Add (this);
 		position = pos;
 		rotation = rot;
+		Vector3 s = p == null ? Vector3.one : p.lossyScale;
+		localScale = new Vector3 (Div (scale.x, s.x), Div (scale.y, s.y), Div (scale.z, s.z));
 		Player.Refresh (this);
 	}
 
@@ -169,6 +172,14 @@ public class Transform : Component {
 	public Quaternion rotation {
 		get { return Quaternion.Euler (new Vector3 (0, 0, angle)); }
 		set { localRotation = Quaternion.Euler (new Vector3 (0, 0, value.angle - (p == null ? 0 : p.angle))); }
+	}
+
+	// The product of the scales up the chain, per axis.
+	public Vector3 lossyScale {
+		get {
+			Vector3 s = p == null ? Vector3.one : p.lossyScale;
+			return new Vector3 (s.x * localScale.x, s.y * localScale.y, s.z * localScale.z);
+		}
 	}
 
 	public Vector3 right { get { return rotation * Vector3.right; } }
