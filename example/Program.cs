@@ -91,11 +91,12 @@ public static class Program {
 	// Each side gets the message with the other's collider (or a Collision2D of the other).
 	static void Contact (GameObject a, GameObject b, string kind) {
 		if (b == null) return;
-		if (a.GetComponent<Collider2D> () == null || b.GetComponent<Collider2D> () == null) {
+		Collider2D ca = a.GetComponent<Collider2D> (), cb = b.GetComponent<Collider2D> ();
+		if (ca == null || cb == null) {
 			Console.WriteLine ("no collider on " + a.name + " or " + b.name);
 			return;
 		}
-		if (!a.GetComponent<Collider2D> ().enabled || !b.GetComponent<Collider2D> ().enabled) {
+		if (!ca.enabled || !cb.enabled) {
 			Console.WriteLine ("collider switched off on " + a.name + " or " + b.name);
 			return;
 		}

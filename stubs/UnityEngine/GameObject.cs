@@ -151,8 +151,7 @@ public class Transform : Component {
 		if (p != null) p.children.Add (this);
 		position = pos;
 		rotation = rot;
-		Vector3 s = p == null ? Vector3.one : p.lossyScale;
-		localScale = new Vector3 (Div (scale.x, s.x), Div (scale.y, s.y), Div (scale.z, s.z));
+		localScale = Div (scale, p == null ? Vector3.one : p.lossyScale);
 		Player.Refresh (this);
 	}
 
@@ -175,24 +174,28 @@ public class Transform : Component {
 	}
 
 	// The product of the scales up the chain, per axis.
-	public Vector3 lossyScale {
-		get {
-			Vector3 s = p == null ? Vector3.one : p.lossyScale;
-			return new Vector3 (s.x * localScale.x, s.y * localScale.y, s.z * localScale.z);
-		}
-	}
+	public Vector3 lossyScale { get { return Mul (p == null ? Vector3.one : p.lossyScale, localScale); } }
 
 	public Vector3 right { get { return rotation * Vector3.right; } }
 
 	public Vector3 TransformPoint (Vector3 v) {
-		Vector3 q = localPosition + localRotation * new Vector3 (v.x * localScale.x, v.y * localScale.y, v.z * localScale.z);
+		Vector3 q = localPosition + localRotation * Mul (v, localScale);
 		return p == null ? q : p.TransformPoint (q);
 	}
 
 	public Vector3 InverseTransformPoint (Vector3 w) {
 		Vector3 q = p == null ? w : p.InverseTransformPoint (w);
 		Vector3 d = Quaternion.Euler (new Vector3 (0, 0, -localRotation.angle)) * (q - localPosition);
-		return new Vector3 (Div (d.x, localScale.x), Div (d.y, localScale.y), Div (d.z, localScale.z));
+		return Div (d, localScale);
+	}
+
+	// Per axis, as scales combine; dividing by a zero scale gives 0.
+	static Vector3 Mul (Vector3 a, Vector3 b) {
+		return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z);
+	}
+
+	static Vector3 Div (Vector3 a, Vector3 b) {
+		return new Vector3 (Div (a.x, b.x), Div (a.y, b.y), Div (a.z, b.z));
 	}
 
 	static float Div (float a, float b) {
