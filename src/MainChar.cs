@@ -178,6 +178,9 @@ public class MainChar : MonoBehaviour {
 			if(Input.GetKeyDown(KeyCode.Space)){
 				HandleWpns();
 			}
+			if(Input.GetKeyUp(KeyCode.Space)){
+				ShootUp();
+			}
 			if(Input.GetKey(KeyCode.Space) || shootingDown){
 				int index = (int)(anim.GetFloat(hashWpn) * 1000);
 				if(index == 250){
@@ -219,6 +222,7 @@ public class MainChar : MonoBehaviour {
 					angle = Mathf.Clamp(angle,-60,90);
 					armR.rotation = Quaternion.Euler(new Vector3(0,0,angle));
 					if(Input.GetKeyDown(KeyCode.Space)){
+						UpdateBullets(1);
 						sounds.Missile();
 						missile.gameObject.SetActive(true);
 						missile.parent = null;
@@ -249,6 +253,9 @@ public class MainChar : MonoBehaviour {
 			if(jetpack){
 				GetComponent<Rigidbody2D>().AddForce(Vector2.up*jetPackforce);
 				jetPackBattery.value-=0.0005f;
+				if(jetPackBattery.value<=0){
+					JetPackUp();
+				}
 			}
 		}
 
@@ -529,7 +536,7 @@ public class MainChar : MonoBehaviour {
 	IEnumerator CheckNPCs(){
 		GameObject [] NPC = GameObject.FindGameObjectsWithTag("NPC");
 		while(true){
-			if(magnet){
+			if(magnet && initialBullets[7]>0){
 				UpdateBullets(7);
 				float distance = 0f;
 				for(int i=0;i<NPC.Length;i++){

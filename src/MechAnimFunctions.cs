@@ -14,11 +14,10 @@ public class MechAnimFunctions : MonoBehaviour {
 		GameObject[] npcs = GameObject.FindGameObjectsWithTag ("NPC");
 		foreach (GameObject npc in npcs) {
 			float dist = Vector2.Distance (transform.position, npc.transform.position);
-			if (dist < 3.0f) {
+			if (dist < 3.0f && npc.GetComponent<NPC> ().life > -1) {
 				if (stats.curMission == 8) {
 					stats.SetMissionDone ();
 				}
-				stats.killed++;
 				npc.GetComponent<NPC> ().Die (12);
 			}
 		}

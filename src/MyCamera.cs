@@ -25,7 +25,7 @@ public class MyCamera : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		transform.parent.position = new Vector3 (target.position.x + offset * (Mathf.Sign(target.localScale.x) * dir), target.position.y + yoffset, transform.parent.position.z);
-		transform.parent.position = new Vector3 (Mathf.Clamp (transform.parent.position.x, clampMin, clampMax), transform.position.y, transform.parent.position.z);
+		transform.parent.position = new Vector3 (Mathf.Clamp (transform.parent.position.x, clampMin, clampMax), transform.parent.position.y, transform.parent.position.z);
 
 
 	}

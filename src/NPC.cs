@@ -49,7 +49,7 @@ public class NPC : MonoBehaviour {
 			if (redshirtguy && stats.curMission == 6) {
 				stats.SetMissionDone ();
 			}
-			if (stats.killed == 6 && stats.objects == 6 && stats.curMission == 15) {
+			if (stats.killed >= 6 && stats.objects >= 6 && stats.curMission == 15) {
 				stats.SetMissionDone ();
 			}
 			if (this.gameObject.name.Equals ("SpaceScientist")) {
@@ -113,6 +113,7 @@ public class NPC : MonoBehaviour {
 
 	public void MissileDie()
 	{
+		life = -1;
 		sounds.Slice ();
 		splat.gameObject.SetActive (false);
 		splat.gameObject.SetActive (true);
@@ -218,7 +219,7 @@ public class NPC : MonoBehaviour {
 			GameObject[] npcs = GameObject.FindGameObjectsWithTag ("NPC");
 			foreach (GameObject npc in npcs) {
 				float dist = Vector2.Distance (transform.position, npc.transform.position);
-				if (dist < 6.0f) {
+				if (dist < 6.0f && npc.GetComponent<NPC> ().life > -1) {
 					minecounter++;
 					if (minecounter == 2 && stats.curMission == 7) {
 						stats.SetMissionDone ();

@@ -85,7 +85,8 @@ public class MainTests : Play {
 		Assert.Equal (1, Stats.killed);
 		Assert.False (scientist.transform.GetChild (0).GetChild (0).gameObject.activeSelf);
 		Assert.False (scientist.GetComponent<BoxCollider2D> ().enabled);
-		Run ("click Soldier MissileDie");
+		Run ("click Soldier MissileDie", "click Soldier Die 3");
+		Assert.Equal (1, Stats.killed);
 		Assert.True (Obj ("Soldier").transform.GetChild (0).GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).IsName ("Die"));
 		Run ("click Walker SetMagnet 1", "frames 30");
 		Assert.True (Vector2.Distance (walker.position, Obj ("MagnetPoint").transform.position) < 2);

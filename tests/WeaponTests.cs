@@ -185,6 +185,10 @@ public class WeaponTests : Play {
 		Run ("click MainChar ShootUp", "frames 61");
 		Assert.False (Active ("MagnetField"));
 		Assert.False (Get<NPC> ("Walker").magnet);
+		Char.initialBullets[7] = 1;
+		Run ("click MainChar ShootDown", "frames 61");
+		Assert.Equal ("0", TextOf ("BulletText"));
+		Assert.False (Get<NPC> ("Walker").magnet);
 	}
 
 	[Fact]
@@ -211,7 +215,9 @@ public class WeaponTests : Play {
 		Assert.Equal (600, Get<Rigidbody2D> ("Mech").velocity.y);
 		Run ("move Walker 21 0", "click MechBody StepKill");
 		Assert.True (Dead ("Walker"));
-		Assert.Equal (2, Stats.killed);
+		Assert.Equal (1, Stats.killed);
+		Run ("click MechBody StepKill");
+		Assert.Equal (1, Stats.killed);
 		Run ("press Space", "frames 1", "release Space");
 		Assert.Null (Obj ("MainChar").transform.parent);
 		Assert.False (Get<Mech> ("Mech").enabled);
@@ -247,7 +253,9 @@ public class WeaponTests : Play {
 		Assert.False (Active ("JetPackBattery"));
 		Run ("click MainChar JetPackDown", "click MainChar JetPackUp");
 		Assert.False (Char.jetpack);
-		Char.jetPackBattery.value = 0;
+		Char.jetPackBattery.value = 0.0004f;
+		Run ("click MainChar JetPackDown", "frames 1");
+		Assert.False (Char.jetpack);
 		Run ("click MainChar JetPackDown");
 		Assert.False (Char.jetpack);
 	}
