@@ -46,8 +46,6 @@ public class Results : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (0.001f);
 
-		int lastValue = guiman.money;
-
 		incomeTxt.text = "$" + income;
 		guiman.money += income;
 		PlayerPrefs.SetInt ("money", guiman.money);
