@@ -23,12 +23,12 @@ public class Kamikaze : MonoBehaviour {
 	}
 
 	public void Kill () {
-		GameObject[] npc = GameObject.FindGameObjectsWithTag ("NPC");
-		foreach (var item in npc) {
-			float dist = Vector2.Distance (transform.position, item.transform.position);
+		GameObject[] npcs = GameObject.FindGameObjectsWithTag ("NPC");
+		foreach (GameObject npc in npcs) {
+			float dist = Vector2.Distance (transform.position, npc.transform.position);
 			// Distance is 2D, so z is ignored; an NPC at exactly 5 units survives.
 			if (dist < 5) {
-				item.GetComponent<NPC> ().Die (0);
+				npc.GetComponent<NPC> ().Die (0);
 			}
 		}
 	}

@@ -534,24 +534,24 @@ public class MainChar : MonoBehaviour {
 	}
 
 	IEnumerator CheckNPCs(){
-		GameObject [] NPC = GameObject.FindGameObjectsWithTag("NPC");
+		GameObject[] npcs = GameObject.FindGameObjectsWithTag("NPC");
 		while(true){
 			if(magnet && initialBullets[7]>0){
 				UpdateBullets(7);
 				float distance = 0f;
-				for(int i=0;i<NPC.Length;i++){
-					if(NPC[i].GetComponent<NPC>().life>0){
-						distance = Vector2.Distance(transform.position,NPC[i].transform.position);
+				for(int i=0;i<npcs.Length;i++){
+					if(npcs[i].GetComponent<NPC>().life>0){
+						distance = Vector2.Distance(transform.position,npcs[i].transform.position);
 						if(distance<5){
-							NPC[i].GetComponent<NPC>().SetMagnet(true);
+							npcs[i].GetComponent<NPC>().SetMagnet(true);
 						}
 					}				
 				}
 				yield return new WaitForSeconds(1);
 			}else{
-				for(int i=0;i<NPC.Length;i++){
-					if(NPC[i].GetComponent<NPC>().life>0){
-						NPC[i].GetComponent<NPC>().SetMagnet(false);
+				for(int i=0;i<npcs.Length;i++){
+					if(npcs[i].GetComponent<NPC>().life>0){
+						npcs[i].GetComponent<NPC>().SetMagnet(false);
 					}				
 				}
 				break;
